@@ -1,0 +1,18 @@
+using System;
+using System.Windows.Forms;
+
+namespace monitor854
+{
+	#region Declaration	
+
+	#region Monitor70Events
+
+	public delegate void ChangedEventHandler (object sender, EventArgs e);
+	public delegate void ChangedEventHandlerTC (object sender, EventArgs e);
+
+	public delegate void ChangedGCEventHandler (object sender, EventArgs e); 
+	
+	#endregion Monitor70Events
+	
+	#endregion declaration
+}
