@@ -661,7 +661,7 @@ namespace monitor854
 		{
 			int i1 = (int)numericUpDownP.Value;
 				micromaster.commands.Enqueue("set dac 1 "+
-					String.Format("{0:D}",i1) + micro.ad_str );
+					String.Format("{0:D}",i1) + " " + micro.ad_str );
 				micromaster.commands.Enqueue("get s2 " + micro.ad_str);
 			micro.s2data_valid = false;
 			numericUpDownP.Enabled = false;
