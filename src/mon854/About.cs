@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.ComponentModel;
 using System.Windows.Forms;
 //------------------------------------------------
 namespace monitor854
@@ -10,24 +9,11 @@ namespace monitor854
 		private Label label1;
 		private Label label2;
 		private Button button1;
-		private System.ComponentModel.IContainer components = null;
 //------------------------------------------------
 		public About()
 		{
 			InitializeComponent();
 			label2.Text = "Version " + Application.ProductVersion;
-		}
-//------------------------------------------------
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 //------------------------------------------------
 		private void InitializeComponent()

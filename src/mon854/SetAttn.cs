@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.ComponentModel;
 using System.Windows.Forms;
 //------------------------------------------------
 namespace monitor854
@@ -13,7 +12,6 @@ namespace monitor854
 		private NumericUpDown numericUpDown1;
 		private Button button1;
 		private Button button2;
-		private System.ComponentModel.IContainer components = null;
 //------------------------------------------------
 		public SetAttn(AmplifierMonitor m, AmplifierMonitor master)
 		{
@@ -25,18 +23,6 @@ namespace monitor854
 				Text = " Set Attenuator (Master Unit)";
 			else
 				Text = " Set Attenuator (Slave Unit)";
-		}
-//------------------------------------------------
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
 		}
 //------------------------------------------------
 		private void InitializeComponent()

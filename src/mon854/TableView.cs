@@ -13,13 +13,13 @@ namespace monitor854
 	{
 		protected int rows;
 		protected ListView listView1;
-		protected string tableoper;
-		protected bool tablewaschanged;
+		private string tableoper;
+		private bool tablewaschanged;
 		protected AmplifierMonitor micro = null;
-		protected AmplifierMonitor micromaster = null;
-		protected Button button1;
-		protected Button button2;
-		protected Button button3;
+		private AmplifierMonitor micromaster = null;
+		private Button button1;
+		private Button button2;
+		private Button button3;
 		private System.Windows.Forms.Timer timer1;
 		private ProgressBar progressBar1;
 		private StatusBar statusbar;
