@@ -21,12 +21,10 @@ namespace JH.CommBase
 		{
 			public string port = "COM1:";
 			public int baudRate = 9600;
-			public Handshake handshake = Handshake.none;
-			public void SetStandard(string Port, int Baud, Handshake Hs)
+			public void SetStandard(string Port, int Baud, Handshake Hs)	// no handshake is the only kind used
 			{
 				port = Port;
 				baudRate = Baud;
-				handshake = Hs;
 			}
 		}
 
