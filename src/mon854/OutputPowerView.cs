@@ -106,7 +106,7 @@ namespace monitor854
 			for (int i = 0; i < rows; i++)
 			{
 				strBuilder.AppendFormat("{0:D},",oplist.getvoltcode(i));
-				strBuilder.AppendFormat("{0:F1}",oplist.getpower(i)/10.0);
+				strBuilder.AppendFormat(System.Globalization.CultureInfo.InvariantCulture,"{0:F1}",oplist.getpower(i)/10.0);
 				strBuilder.Append(Environment.NewLine);
 			}
 			byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(strBuilder.ToString());

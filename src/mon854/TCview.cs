@@ -627,7 +627,7 @@ namespace monitor854
 			if (micro.s2data_valid)
 			{
 				labTC.Text = string.Format("{0:D}",micro.Dac1Code) + string.Format(" ({0:F2}",micro.Dac1Volts) + "V)";
-				numericUpDownP.Enabled = true;
+				numericUpDownP.Enabled = (micro.SysStatus1 & 0x80) != 0x80;
 				butPD.Enabled = true;
 			}
 			else

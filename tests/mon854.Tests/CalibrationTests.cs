@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using static monitor854.Tests.Line;
@@ -83,6 +85,14 @@ namespace monitor854.Tests
 					Assert.Equal(620, list.gettempcode(3));
 					Assert.Equal(522, list.getattncode(3));
 					Assert.Equal(5, Field<NumericUpDown>(view, "numericUpDownRow").Value);
+
+					// while the compensation is automatic the DAC stays locked
+					line.micro.commands.Enqueue("set tc on @fd");
+					line.micro.commands.Enqueue("get s1 @fd");
+					Until(() => Text(line.form, "labTCmode") == "AUTO", "automatic compensation");
+					Call(view, "timer2_Tick", EventArgs.Empty);
+					Assert.True(line.micro.s2data_valid);
+					Assert.False(Field<NumericUpDown>(view, "numericUpDownP").Enabled);
 					Click(view, "button3");
 				});
 				Click(line.form, "menuItem15");
@@ -109,11 +119,26 @@ namespace monitor854.Tests
 							Assert.Equal(20 * i + 3, list.getvoltcode(i));
 							Assert.Equal(10 * i + 5, list.getpower(i));
 						}
-						Click(view, "butCopy");
-						list.UpdateRow(7, 0, 0);
-						Click(view, "butPaste");
+						CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+						Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");	// a decimal comma
+						try
+						{
+							Click(view, "butCopy");
+							list.UpdateRow(7, 0, 0);
+							Click(view, "butPaste");
+						}
+						finally { Thread.CurrentThread.CurrentCulture = culture; }
 						Assert.Equal(143, list.getvoltcode(7));
 						Assert.Equal(75, line.micro.PowerTable[7]);
+
+						// a double-click on a column's edge or right of the columns edits nothing
+						int y = list.Items[2].Bounds.Y + 2;
+						foreach (int x in new int[] {25, 215})
+						{
+							list.OPMouseDown(list, new MouseEventArgs(MouseButtons.Left, 2, x, y, 0));
+							list.OPDoubleClick(list, EventArgs.Empty);
+							Assert.False(Field<TextBox>(list, "editBox").Visible);
+						}
 					});
 			}
 		}

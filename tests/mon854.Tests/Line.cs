@@ -33,6 +33,7 @@ namespace monitor854.Tests
 			Environment.CurrentDirectory = dir;
 			Until(() => File.Exists("COM1"), "the pseudo-terminal");
 			Application.UserAppDataRegistry.SetValue("COMPort", "COM1");
+			Control.CheckForIllegalCrossThreadCalls = true;	// only the window's own thread may touch it
 			form = new MonitorForm();
 			form.Show();
 		}

@@ -26,6 +26,13 @@ namespace monitor854.Tests
 				Assert.Equal("AUTO", Text(line.form, "labTCmodes"));
 				Assert.Equal("512", Text(line.form, "labTC"));
 				Assert.Equal(" Connected", Text(line.form, "statusPanelComm"));
+
+				// a version reply short of its revision, or of its part number, stops nothing
+				MethodInfo ver = typeof(MonitorForm).GetMethod("process_ver", BindingFlags.Instance | BindingFlags.NonPublic);
+				ver.Invoke(line.form, new object[] {"ver 854B-02 r2 @fd"});
+				Assert.Equal("Master Unit: p/n 854B-02 ", Text(line.form, "groupBox1"));
+				ver.Invoke(line.form, new object[] {"ver @fd"});
+				Assert.Equal("Master Unit: p/n 854B-02 ", Text(line.form, "groupBox1"));
 			}
 		}
 

@@ -137,6 +137,7 @@ namespace monitor854
 			micro = new AmplifierMonitor("@fd");
 			micros = new AmplifierMonitor("@fe");
 			statusPanelPort.Text = " "+comport.getportname();
+			CreateHandle();	// the communications thread hands its replies to this window
 			// start the communcations thread
 			CommThread = new System.Threading.Thread(new System.Threading.ThreadStart(commThreadStart) );
             CommThread.IsBackground = true;
@@ -1336,6 +1337,7 @@ namespace monitor854
 					cmd = comport.AppendCRC16(cmd);
 					string s = comport.TransactCommand(cmd + '\r');
 					comport.Close();
+					Invoke((MethodInvoker)delegate {	// the controls belong to the window's thread
 					s = s.Substring(1);
 					string save_s = s;
 					s = s.ToLower();
@@ -1442,7 +1444,9 @@ namespace monitor854
 							micro.errors = true;
 							break;				
 					}
+					});
 				} catch(JH.CommBase.CommPortException e) {
+					Invoke((MethodInvoker)delegate {
 					if( e.Message == "No Response" ) {
 						if( wasaddr == micro.ad_str ) {
 							labCom.Text = "NO RESPONSE";
@@ -1463,7 +1467,7 @@ namespace monitor854
 
 						if( comm_noresponse && comm_noresponses ) {
 							statusPanelComm.Text = " No Response from Master & Slave";
-							sqredled.BackColor = Color.LightGreen; // are not in comm
+							sqredled.BackColor = Color.Red; // are not in comm
 						}
 					}
 					else {
@@ -1482,6 +1486,7 @@ namespace monitor854
 						micros.connected = false;
 						micro.errors = true;
 					}
+					});
 				}
 
 			}
@@ -1490,8 +1495,8 @@ namespace monitor854
 		private void process_ver(string s) {
 			String[] pn;
 			pn = s.Split( new Char[] {' '});
-			if( pn[0] == "ver" ) {
-				if( pn[2].Substring(0,3) != "rev" ) {
+			if( pn[0] == "ver" && pn.Length > 2 ) {
+				if( !pn[2].StartsWith("rev") ) {
 					pn[2] = "";
 				}
 				groupBox1.Text = "Master Unit: p/n " + pn[1] + " " + pn[2];
@@ -1501,8 +1506,8 @@ namespace monitor854
 		private void process_vers(string s) {
 			String[] pn;
 			pn = s.Split( new Char[] {' '});
-			if( pn[0] == "ver" ) {
-				if( pn[2].Substring(0,3) != "rev" ) {
+			if( pn[0] == "ver" && pn.Length > 2 ) {
+				if( !pn[2].StartsWith("rev") ) {
 					pn[2] = "";
 				}
 				groupBox2.Text = "Slave Unit: p/n " + pn[1] + " " + pn[2];

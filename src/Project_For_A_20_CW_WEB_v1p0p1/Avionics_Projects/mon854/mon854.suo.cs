@@ -470,6 +470,7 @@ namespace monitor854
                     subItemSelected = i;
                     break;
                 }
+                if(i+1 == this.Columns.Count) return;	// on an edge, or right of the columns
                 x1 = x2;
                 x2 += this.Columns[i+1].Width;
             }
@@ -520,7 +521,7 @@ namespace monitor854
                         String.Format("Error in Row {0:D}", i+1) +
                         "\r\nValid voltage code range: 0 to 1023");
 
-                    double dtemp = Double.Parse(row[1].ToString(), System.Globalization.NumberStyles.Float);
+                    double dtemp = Double.Parse(row[1].ToString(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                     if(dtemp>=0 && dtemp<=59.9) p = (int)(dtemp*10);
                     else throw new ApplicationException(
                         String.Format("Error in Row {0:D}", i+1) +
