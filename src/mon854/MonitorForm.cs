@@ -1254,21 +1254,6 @@ namespace monitor854
 		}
 
 		private void commThreadStart() {
-			if( NotificationState.subscribers == null )
-			{
-				Hashtable ht = new Hashtable(20,0.5f);
-				ht.Add("s1", 0);
-				ht.Add("s2", 1);
-				ht.Add("t_op", 2);
-				ht.Add("ok", 3);
-				ht.Add("ver", 4);
-				ht.Add("s3", 5);
-				ht.Add("t_tc", 6);
-				ht.Add("t_gc", 7);
-				ht.Add("error", 8);
-				NotificationState.subscribers = ht;
-			}
-
 			uint op_counter = 5;
 			string cmd;
 
@@ -1361,12 +1346,11 @@ namespace monitor854
 					}
 
 					String[] str = s.Split( new Char[] {' '});
-					object status = NotificationState.subscribers[str[0]];
-					switch (status == null ? -1 : (int)status)
+					switch (str[0])
 					{
-						case 8 : // error
+						case "error" :
 							micro.errors = true; break;
-						case 0 : // s1
+						case "s1" :
 							if( wasaddr == micro.ad_str ) {
 								process_s1(s);
 							}
@@ -1374,7 +1358,7 @@ namespace monitor854
 								process_s1s(s);
 							}
 							break;
-						case 1 : // s2
+						case "s2" :
 							if( wasaddr == micro.ad_str ) {
 								process_s2(s);
 							}
@@ -1382,7 +1366,7 @@ namespace monitor854
 								process_s2s(s);
 							}
 							break;
-						case 2 : // t_op
+						case "t_op" :
 							if( wasaddr == micro.ad_str ) {
 								micro.parse_table_op(s);
 							}
@@ -1390,7 +1374,7 @@ namespace monitor854
 								micros.parse_table_op(s);
 							}
 							break;
-						case 3 : // ok
+						case "ok" :
 							if( wasaddr == micro.ad_str ) {
 								if( micro.table_op > 0 )
 									micro.table_op--;
@@ -1408,7 +1392,7 @@ namespace monitor854
 									micros.table_gc--;
 							}
 							break;
-						case 4 : // ver
+						case "ver" :
 							if( wasaddr == micro.ad_str ) {
 								process_ver(save_s);
 							}
@@ -1416,7 +1400,7 @@ namespace monitor854
 								process_vers(save_s);
 							}
 							break;
-						case 5 : // s3
+						case "s3" :
 							if( wasaddr == micro.ad_str ) {
 								process_s3(s);
 							}
@@ -1424,7 +1408,7 @@ namespace monitor854
 								process_s3s(s);
 							}
 							break;
-						case 6 : // t_tc
+						case "t_tc" :
 							if( wasaddr == micro.ad_str ) {
 								micro.parse_table_tc(s);
 							}
@@ -1432,7 +1416,7 @@ namespace monitor854
 								micros.parse_table_tc(s);
 							}
 							break;
-						case 7 : // t_gc
+						case "t_gc" :
 							if( wasaddr == micro.ad_str ) {
 								micro.parse_table_gc(s);
 							}
