@@ -23,7 +23,7 @@ namespace monitor854
 		private bool tc_calmode = false;
 		public LineTerm comport;
 		private About AbForm;
-		private SetAttn SetAttnMaster;
+		private SetAttn SetAttnForm;
 		private System.Windows.Forms.StatusBar statusbar;
 		private System.Windows.Forms.StatusBarPanel statusPanelPort;
 		private System.Windows.Forms.StatusBarPanel statusPanelComm;
@@ -54,7 +54,7 @@ namespace monitor854
 		private System.Windows.Forms.StatusBarPanel statusPanelVer;
 		private DoubleBufferedLabel labVolt3;
 		private DoubleBufferedLabel label21;
-		private DoubleBufferedLabel labMaster1;
+		private DoubleBufferedLabel labStatuss;
 		private System.Windows.Forms.Button butMuteSlave;
 		private DoubleBufferedGroupBox groupBox2;
 		private DoubleBufferedLabel label2;
@@ -210,7 +210,7 @@ namespace monitor854
             this.labEna = new DoubleBufferedLabel();
             this.groupBox6 = new DoubleBufferedGroupBox();
             this.labCom = new DoubleBufferedLabel();
-            this.labMaster1 = new DoubleBufferedLabel();
+            this.labStatuss = new DoubleBufferedLabel();
             this.butMuteSlave = new System.Windows.Forms.Button();
             this.groupBox2 = new DoubleBufferedGroupBox();
             this.groupBox12 = new DoubleBufferedGroupBox();
@@ -704,17 +704,17 @@ namespace monitor854
             this.labCom.Text = "N/A";
             this.labCom.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // labMaster1
+            // labStatuss
             // 
-            this.labMaster1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.labMaster1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.labMaster1.Location = new System.Drawing.Point(16, 24);
-            this.labMaster1.Name = "labMaster1";
-            this.labMaster1.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this.labMaster1.Size = new System.Drawing.Size(136, 48);
-            this.labMaster1.TabIndex = 1;
-            this.labMaster1.Text = "N/A";
-            this.labMaster1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labStatuss.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.labStatuss.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.labStatuss.Location = new System.Drawing.Point(16, 24);
+            this.labStatuss.Name = "labStatuss";
+            this.labStatuss.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            this.labStatuss.Size = new System.Drawing.Size(136, 48);
+            this.labStatuss.TabIndex = 1;
+            this.labStatuss.Text = "N/A";
+            this.labStatuss.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // butMuteSlave
             // 
@@ -776,7 +776,7 @@ namespace monitor854
             // 
             // groupBox10
             // 
-            this.groupBox10.Controls.Add(this.labMaster1);
+            this.groupBox10.Controls.Add(this.labStatuss);
             this.groupBox10.Location = new System.Drawing.Point(184, 24);
             this.groupBox10.Name = "groupBox10";
             this.groupBox10.Size = new System.Drawing.Size(168, 88);
@@ -1670,25 +1670,25 @@ namespace monitor854
 			butMuteSlave.Enabled = true;
 
 			if( (micros.SysStatus1 & 0x02) == 0x02 ) {
-				labMaster1.Text = "MUTED";
-				labMaster1.BackColor = Color.Red;
+				labStatuss.Text = "MUTED";
+				labStatuss.BackColor = Color.Red;
 				if( ((micros.SysStatus1 & 0x71) != 0) ||
 					(micros.DigitalInputs & 0x10) != 0 ||
 					(micros.DigitalInputs & 0x20) != 0 ||
 					((micros.DigitalInputs & 0x03) != 0x03 ))
 				{
-					labMaster1.Text += "\r\nNOT READY";
+					labStatuss.Text += "\r\nNOT READY";
 				}
 				else
 				{
-					labMaster1.BackColor = Color.Yellow;
-					labMaster1.Text += "\r\nREADY";
+					labStatuss.BackColor = Color.Yellow;
+					labStatuss.Text += "\r\nREADY";
 				}
 			}
 			else
 			{
-				labMaster1.Text = "ACTIVE";
-				labMaster1.BackColor = Color.LightGreen;
+				labStatuss.Text = "ACTIVE";
+				labStatuss.BackColor = Color.LightGreen;
 			}
 
 			if( (micros.SysStatus1 & 0x08) == 0x08 ) {
@@ -1941,7 +1941,7 @@ namespace monitor854
 		}
 		private void NAalls() {
 			string na = "N/A";
-			labMaster1.Text = na;
+			labStatuss.Text = na;
 			labEnas.Text = na;
 			labMates.Text = na;
 			labReadyAs.Text = na;
@@ -1957,7 +1957,7 @@ namespace monitor854
 			butMuteSlave.Enabled = false;
 			butAttns.Enabled = false;
 			labEnas.BackColor = System.Drawing.SystemColors.Control;
-			labMaster1.BackColor = System.Drawing.SystemColors.Control;
+			labStatuss.BackColor = System.Drawing.SystemColors.Control;
 			labVolt1s.ForeColor = System.Drawing.SystemColors.ControlText;
 			labVolt2s.ForeColor = System.Drawing.SystemColors.ControlText;
 			labVolt3s.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -1976,14 +1976,14 @@ namespace monitor854
 
 		private void butAttn_Click(object sender, System.EventArgs e)
 		{
-			SetAttnMaster = new SetAttn(micro, micro);
-			SetAttnMaster.ShowDialog();
+			SetAttnForm = new SetAttn(micro, micro);
+			SetAttnForm.ShowDialog();
 		}
 
 		private void butAttns_Click(object sender, System.EventArgs e)
 		{
-			SetAttnMaster = new SetAttn(micros, micro);
-			SetAttnMaster.ShowDialog();
+			SetAttnForm = new SetAttn(micros, micro);
+			SetAttnForm.ShowDialog();
 		}
 
 		private void menuItem13_Click(object sender, System.EventArgs e)

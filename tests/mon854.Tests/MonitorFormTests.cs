@@ -76,7 +76,7 @@ namespace monitor854.Tests
 				line.Online();
 				Click(line.form, "butMuteSlave");
 				Until(() => Text(line.form, "labEnas") == "DISABLED", "the slave disabled");
-				Assert.Equal("MUTED\r\nNOT READY", Text(line.form, "labMaster1"));
+				Assert.Equal("MUTED\r\nNOT READY", Text(line.form, "labStatuss"));
 				Assert.Equal("ENABLE", Text(line.form, "butMuteSlave"));
 				Assert.Equal("ENABLED", Text(line.form, "labEna"));
 
