@@ -59,7 +59,7 @@ namespace monitor854
 //fill table with records
 			for (int i = 0; i < rows; i++)
 			{
-				listView1.UpdateRow(i,micro.TempCompTable[i],micro.TempCodeTable[i]);
+				listView1.UpdateRow(i,micro.TempCodeTable[i],micro.TempCompTable[i]);
 			}
 			if (micro.ad_str == "@fd")
 				Text = " Temperature Compensation Calibration (Master Unit)";
@@ -422,7 +422,7 @@ namespace monitor854
 					listView1.Enabled = true;
 					for (int i = 0; i < rows; i++)
 					{
-						listView1.UpdateRow(i,micro.TempCompTable[i],micro.TempCodeTable[i]);
+						listView1.UpdateRow(i,micro.TempCodeTable[i],micro.TempCompTable[i]);
 					}
 					progressBar1.Value = 100;
 					timer1.Stop();
@@ -518,8 +518,8 @@ namespace monitor854
 			button2.Enabled = true;
 			for (int i = 0; i < rows; i++)
 			{
-				micro.TempCompTable[i] = listView1.gettempcode(i);
-				micro.TempCodeTable[i] = listView1.getattncode(i);
+				micro.TempCodeTable[i] = listView1.gettempcode(i);
+				micro.TempCompTable[i] = listView1.getattncode(i);
 			}
 			graf.Invalidate();
 		}
@@ -641,9 +641,9 @@ namespace monitor854
 			int i = rownum-1;
 			int temp_code = micro.Temperature2_code;
 			int ac = (int)numericUpDownP.Value;
-			micro.TempCompTable[i] = temp_code;
-			micro.TempCodeTable[i]  = ac;
-			listView1.UpdateRow(i,micro.TempCompTable[i],ac);
+			micro.TempCodeTable[i] = temp_code;
+			micro.TempCompTable[i]  = ac;
+			listView1.UpdateRow(i,micro.TempCodeTable[i],ac);
 //trigger up grafik redraw
 			graf.Invalidate();
 //focus next record

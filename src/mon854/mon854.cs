@@ -263,8 +263,8 @@ namespace monitor854
 			if(words[0]=="t_tc")
 			{
 				i = Int32.Parse(words[1]);
-				TempCodeTable[i] = Int32.Parse(words[2]);
-				TempCompTable[i] = Int32.Parse(words[3]);
+				TempCompTable[i] = Int32.Parse(words[2]);
+				TempCodeTable[i] = Int32.Parse(words[3]);
 			}
 			return;
 		}

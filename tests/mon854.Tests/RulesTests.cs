@@ -61,8 +61,8 @@ namespace monitor854.Tests
 			m.table_tc = 1;
 			m.parse_table_tc("t_tc 3 600 250");
 			Assert.Equal(0, m.table_tc);
-			Assert.Equal(600, m.TempCodeTable[3]);	// compensation
-			Assert.Equal(250, m.TempCompTable[3]);	// temperature
+			Assert.Equal(600, m.TempCompTable[3]);	// compensation
+			Assert.Equal(250, m.TempCodeTable[3]);	// temperature
 
 			m.parse_table_gc("t_gc 40 77");
 			Assert.Equal(77, m.GainTable[40]);
