@@ -5,7 +5,7 @@ namespace monitor854
 	// gain control table: row I is the attenuation of I dB and its control code
 	public class GC_ListView : CodeListView
 	{
-		private const int rows = 41;
+		private const int rows = AmplifierMonitor.rows_gc;
 		public event ChangedGCEventHandler Changed;
 //------------------------------------------------
 		public GC_ListView() : base(rows, 0,

@@ -150,7 +150,7 @@ namespace monitor854
 //------------------------------------------------
 	public class TC_ListView : CodeListView
 	{
-		private const int rows = 16;
+		private const int rows = AmplifierMonitor.rows_tc;
 		public event ChangedEventHandlerTC Changed;
 //------------------------------------------------
 		public TC_ListView() : base(rows, 1,

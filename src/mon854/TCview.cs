@@ -10,7 +10,7 @@ namespace monitor854
 {
 	public partial class TCview : Form
 	{
-		private const int rows = 16;//>=1
+		private const int rows = AmplifierMonitor.rows_tc;//>=1
 		private TC_ListView listView1;
 		private string tableoper;
 		private bool tablewaschanged;

@@ -312,9 +312,9 @@ namespace monitor854
         private int subItemSelected = 0;
         private ListViewItem li;
         private string subItemText;
-        private const int rows = 32;
-        private int[] _vcode = new int[32];
-        private int[] _power = new int[32];
+        private const int rows = AmplifierMonitor.rows_op;
+        private int[] _vcode = new int[rows];
+        private int[] _power = new int[rows];
         private TextBox editBox = new TextBox();
         public event ChangedEventHandler Changed;
         ColumnHeader columnHeader1;
@@ -495,7 +495,7 @@ namespace monitor854
         }
         public int Consistent()
         {
-            for(int i=0; i<31; i++)
+            for(int i=0; i<rows-1; i++)
             {
                 if(_vcode[i] > _vcode[i+1]) return i;
                 if(_power[i] > _power[i+1]) return i;
