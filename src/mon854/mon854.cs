@@ -20,7 +20,7 @@ namespace monitor854
 			uint size, k;
 			uint crc;
 			int byte_key = 0;
-			byte[] b = new byte[100];
+			byte[] b;
 
 			size=(uint)System.Text.Encoding.ASCII.GetByteCount(cmd);
 			b = System.Text.Encoding.ASCII.GetBytes(cmd);
@@ -29,7 +29,7 @@ namespace monitor854
 			k=size;
 			while(k--!=0)
 			{
-				crc = (ushort)(crc ^ (uint)(((uint)b[byte_key++]) << 8));
+				crc = (ushort)(crc ^ ((uint)b[byte_key++] << 8));
 				for(int i=0;i<8;i++)
 				{
 					if((crc & 0x8000) == 0x8000) 
@@ -392,8 +392,8 @@ namespace monitor854
             string[] str = new string[3];
             str[0] = ""+(row+1);
             str[1] = String.Format("{0:D}", v);
-            str[2] = String.Format("{0:F1}", (double)p/10.0);
-            this.Columns[0].ListView.Items[row] = new ListViewItem(str);
+            str[2] = String.Format("{0:F1}", p/10.0);
+            this.Items[row] = new ListViewItem(str);
         }
         public int getvoltcode(int row)
         {
@@ -413,8 +413,7 @@ namespace monitor854
             {
                 string str = editBox.Text;
                 int index = this.SelectedIndices[0];                
-                int subi = subItemSelected;
-                if(subi==1) {
+                if(subItemSelected==1) {
                     try {
                         int i = Int32.Parse(str);
                         if(i>=0 && i<=1023) {
@@ -459,13 +458,12 @@ namespace monitor854
 
         public void OPDoubleClick(object sender, EventArgs e)
         {
-            int xx = X;
             int x1 = 0;
             int x2 = this.Columns[0].Width;
 
             for(int i=0; i<this.Columns.Count; i++)
             {
-                if(xx > x1 && xx < x2)
+                if(X > x1 && X < x2)
                 {
                     subItemSelected = i;
                     break;
