@@ -5,14 +5,14 @@ namespace monitor854
 {
 	#region Declaration	
 
-	#region Monitor70Events
+	#region ChangedEvents
 
 	public delegate void ChangedEventHandler (object sender, EventArgs e);
 	public delegate void ChangedEventHandlerTC (object sender, EventArgs e);
 
 	public delegate void ChangedGCEventHandler (object sender, EventArgs e); 
 	
-	#endregion Monitor70Events
+	#endregion ChangedEvents
 	
 	#endregion declaration
 }
